@@ -17,7 +17,9 @@ namespace RSSurfaceGraph
         {
             // Must be registered before InitializeComponent. The XAML creates the charting
             // control, and that needs Gigasoft.ProEssentials to be resolvable from the embedded
-            // resource.
+            // resource. The handler is static and taken off before it is added, so the AppDomain
+            // holds it once and keeps no view alive.
+            AppDomain.CurrentDomain.AssemblyResolve -= CurrentDomain_AssemblyResolve;
             AppDomain.CurrentDomain.AssemblyResolve +=
               new ResolveEventHandler(CurrentDomain_AssemblyResolve);
 
@@ -40,7 +42,10 @@ namespace RSSurfaceGraph
 
         }
 
-        private System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
+        // Loaded once, and handed back on later requests, so its types stay the same.
+        private static Assembly proEssentials;
+
+        private static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
 
             AssemblyName myName = new AssemblyName(args.Name);
@@ -49,6 +54,10 @@ namespace RSSurfaceGraph
 
             if (shortName == id)
             {
+                if (proEssentials != null)
+                {
+                    return proEssentials;
+                }
 
                 Assembly thisExe;
                 thisExe = System.Reflection.Assembly.GetExecutingAssembly();
@@ -69,7 +78,8 @@ namespace RSSurfaceGraph
                         // stream.
                         byte[] data = new byte[stream.Length];
                         stream.Read(data, 0, data.Length);
-                        return System.Reflection.Assembly.Load(data);
+                        proEssentials = System.Reflection.Assembly.Load(data);
+                        return proEssentials;
                     }
                 }
             }
@@ -122,10 +132,15 @@ namespace RSSurfaceGraph
                 z_fl[i] = (float)Sz[i];
             }
 
-            // Contour limits are rounded to whole ksi. With a range of -42.6 to 18.3, the legend
-            // runs -43 to 18 with a line every 6.1. Equal min and max give a step of zero.
-            double lowest = Math.Round(z_fl.Min());
-            double highest = Math.Round(z_fl.Max());
+            // Contour limits are rounded outward to whole ksi, so every value lies inside them. With
+            // a range of -42.4 to 18.3, the legend runs -43 to 19 with a line every 6.2. A field of
+            // one whole value gets a range of 1 ksi, so the step is never zero.
+            double lowest = Math.Floor(z_fl.Min());
+            double highest = Math.Ceiling(z_fl.Max());
+            if (highest == lowest)
+            {
+                highest = lowest + 1;
+            }
             RSGraph.PePlot.Option.ManualContourScaleControl = ManualScaleControl.MinMax;
             RSGraph.PePlot.Option.ManualContourMin = lowest;
             RSGraph.PePlot.Option.ManualContourMax = highest;
