@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using System.Windows.Media;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
 using System.Linq;
-using System.Diagnostics.Contracts;
 using System.Reflection;
 using System.IO;
 
@@ -20,8 +18,7 @@ namespace RSSurfaceGraph
             // resource. The handler is static and taken off before it is added, so the AppDomain
             // holds it once and keeps no view alive.
             AppDomain.CurrentDomain.AssemblyResolve -= CurrentDomain_AssemblyResolve;
-            AppDomain.CurrentDomain.AssemblyResolve +=
-              new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+            AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
 
             // Grid tolerance is in input units. It decides when two coordinates fall on the same
             // grid line.
@@ -45,7 +42,7 @@ namespace RSSurfaceGraph
         // Loaded once, and handed back on later requests, so its types stay the same.
         private static Assembly proEssentials;
 
-        private static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
+        private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
 
             AssemblyName myName = new AssemblyName(args.Name);
@@ -59,8 +56,7 @@ namespace RSSurfaceGraph
                     return proEssentials;
                 }
 
-                Assembly thisExe;
-                thisExe = System.Reflection.Assembly.GetExecutingAssembly();
+                Assembly thisExe = Assembly.GetExecutingAssembly();
 
                 string assemblyName = thisExe.GetName().Name;
                 // The manifest resource name is the executing assembly's name plus the dll file
@@ -78,7 +74,7 @@ namespace RSSurfaceGraph
                         // stream.
                         byte[] data = new byte[stream.Length];
                         stream.Read(data, 0, data.Length);
-                        proEssentials = System.Reflection.Assembly.Load(data);
+                        proEssentials = Assembly.Load(data);
                         return proEssentials;
                     }
                 }
