@@ -120,8 +120,7 @@ namespace RSSurfaceGraph
             float[] y_fl = new float[N];
             float[] z_fl = new float[N];
 
-            int i;
-            for (i = 0; i < N; i++)
+            for (int i = 0; i < N; i++)
             {
                 x_fl[i] = (float)x[i];
                 y_fl[i] = (float)y[i];
@@ -145,7 +144,7 @@ namespace RSSurfaceGraph
             // One subset per distinct distance from the hole and one point per distinct depth.
             // Values closer than GridTol count as one, so 0.1 and 0.1000004 give a single column.
             RSGraph.PeData.Subsets = unique(x).Count;
-            RSGraph.PeData.Points = unique(y).Count; ;
+            RSGraph.PeData.Points = unique(y).Count;
 
             // The three arrays hold N flat points. The grid shape comes only from Subsets times
             // Points, so the input must be a full rectangular grid of distinct x and y values.
