@@ -99,11 +99,11 @@ namespace RSSurfaceGraph
             // Reads the user's current viewing height and rotation before GraphControlSetup resets
             // them to 25 and 135. Restoring them afterwards keeps the angle the user dragged to
             // across updates.
-            int vertDefault = RSGraph.PeUserInterface.Scrollbar.ViewingHeight;
-            int rotDefault = RSGraph.PeUserInterface.Scrollbar.DegreeOfRotation;
+            int viewingHeight = RSGraph.PeUserInterface.Scrollbar.ViewingHeight;
+            int degreeOfRotation = RSGraph.PeUserInterface.Scrollbar.DegreeOfRotation;
             GraphControlSetup();
-            RSGraph.PeUserInterface.Scrollbar.ViewingHeight = vertDefault;
-            RSGraph.PeUserInterface.Scrollbar.DegreeOfRotation = rotDefault;
+            RSGraph.PeUserInterface.Scrollbar.ViewingHeight = viewingHeight;
+            RSGraph.PeUserInterface.Scrollbar.DegreeOfRotation = degreeOfRotation;
 
             // x, y and Sz are read by the same index, so y and Sz must have at least as many items
             // as x. Extra items are ignored.
